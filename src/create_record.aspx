@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="create_record.aspx.cs" Inherits="BriveVan.create_record" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="create_record.aspx.cs" Inherits="BriveVan.create_record" Culture="zh-TW" %>
 
 <!DOCTYPE html>
 <html xmlns="http://www.w3.org/1999/xhtml">
