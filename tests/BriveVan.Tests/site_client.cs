@@ -41,7 +41,7 @@ namespace BriveVan.Tests
                 else if (element.LocalName == "textarea")
                     form[name] = element.TextContent;
                 else
-                    form[name] = element.GetAttribute("value") ?? (type == "checkbox" ? "on" : "");
+                    form[name] = element.GetAttribute("value") ?? "";
             }
             if (button != null) form[button] = page.QuerySelector($"[name='{button}']").GetAttribute("value");
             form["__EVENTTARGET"] = target;
@@ -81,8 +81,7 @@ namespace BriveVan.Tests
     // 每個測試自行寫入所需的資料，結束時還原三個資料檔。
     public abstract class site_test : IDisposable
     {
-        protected static readonly string site = Environment.GetEnvironmentVariable("BRIVEVAN_SITE")
-            ?? Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../src"));
+        protected static readonly string site = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../src"));
         static readonly string[] data_files = { "customers.txt", "records.txt", "colors.txt" };
         readonly Dictionary<string, byte[]> saved = new Dictionary<string, byte[]>();
         protected readonly site_client browser = new site_client();
