@@ -111,7 +111,7 @@ namespace BriveVan
                         string value = dr[i].ToString();
                         if (value.Contains("|"))
                         {
-                            value = String.Format("\"{0}\"", value);
+                            value = value.Replace("|", "｜");
                             objWriter.Write(value);
                         }
                         else

@@ -130,7 +130,7 @@ namespace BriveVan
             {
                 ListItem li = new ListItem(each_record["Name"].ToString());
                 int index = checkboxlist_group_members.Items.IndexOf(li);
-                if(checkboxlist_group_members.Items[index].Selected == true)
+                if(index >= 0 && checkboxlist_group_members.Items[index].Selected == true)
                     //這個條件有被勾選
                 {
                     DataRow dr = records.NewRow();

@@ -129,7 +129,7 @@ namespace BriveVan
 
                         if (datastring.Contains("|"))
                         {
-                            datastring = string.Format("\"{0}\"", datastring);
+                            datastring = datastring.Replace("|", "｜");
                             sw.Write(datastring);
                         }
                         else { sw.Write(datarow[i].ToString()); }

@@ -21,10 +21,10 @@ namespace BriveVan.Tests
             Assert.Equal("default.aspx", browser.page_name);
             Assert.Equal(3, read("customers.txt").Length);
 
-            browser.post("button_create").post("button_submit", fields: customer_fields("林小華", "女", "0955111222", "護理師", "丙組"));
+            browser.post("button_create").post("button_submit", fields: customer_fields("林小華", "女", "0955111222", "護理師|組長", "丙組"));
             Assert.Equal("default.aspx", browser.page_name);
-            Assert.Equal("c6|林小華|女|0955111222|護理師|丙組", read("customers.txt")[3]);
-            Assert.Equal(new[] { "c6", "林小華", "女", "0955111222", "護理師", "丙組" }, browser.table("gridview_customers")[3][1..]);
+            Assert.Equal("c6|林小華|女|0955111222|護理師｜組長|丙組", read("customers.txt")[3]);
+            Assert.Equal(new[] { "c6", "林小華", "女", "0955111222", "護理師｜組長", "丙組" }, browser.table("gridview_customers")[3][1..]);
             Assert.Contains(browser.page.QuerySelectorAll("#dropdownlist_groups option"), option => option.TextContent == "丙組");
         }
 
@@ -54,10 +54,10 @@ namespace BriveVan.Tests
             Assert.Equal("c2|李美華|女|0922333444|教師|乙組", read("customers.txt")[1]);
 
             browser.post("gridview_customers$ctl03$button_update")
-                .post("button_submit", fields: customer_fields("李美華", "女", "0999000111", "校長", "乙組"))
+                .post("button_submit", fields: customer_fields("李美華", "女", "0999000111", "校長|主任", "乙組"))
                 .post("button_submit");
             Assert.Equal("default.aspx", browser.page_name);
-            Assert.Equal(new[] { "c1|王小明|男|0912345678|工程師|甲組", "c2|李美華|女|0999000111|校長|乙組", "c3|陳大同|男|0933555666|醫師|甲組" }, read("customers.txt"));
+            Assert.Equal(new[] { "c1|王小明|男|0912345678|工程師|甲組", "c2|李美華|女|0999000111|校長｜主任|乙組", "c3|陳大同|男|0933555666|醫師|甲組" }, read("customers.txt"));
         }
 
         [Theory]

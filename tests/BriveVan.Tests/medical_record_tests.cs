@@ -36,6 +36,9 @@ namespace BriveVan.Tests
         public void j7_checking_a_member_adds_its_records_and_unchecking_removes_them()
         {
             open_record_of_row(0);
+            // 開啟後才加入的同組成員不在勾選清單中，其病歷不列出
+            write("customers.txt", "c1|王小明|男|0912345678|工程師|甲組", "c3|陳大同|男|0933555666|醫師|甲組", "c4|林小華|女|0955111222|護理師|甲組");
+            write("records.txt", "2026/01/05|c1|頭痛|300", "2026/03/10|c1|發燒|500", "2026/02/01|c3|咳嗽|200", "2026/04/01|c4|腰痛|100");
             var member = browser.page.GetElementById("checkboxlist_group_members_1");
             string name = member.GetAttribute("name");
             browser.post(target: name, fields: new() { [name] = member.GetAttribute("value") });
@@ -57,10 +60,10 @@ namespace BriveVan.Tests
             Assert.Equal("medical_record.aspx", browser.page_name);
             Assert.Equal(colors, read("colors.txt"));
 
-            browser.post("button_color").post("button_submit", fields: new() { ["textbox1"] = " 紅疹 " });
+            browser.post("button_color").post("button_submit", fields: new() { ["textbox1"] = " 紅疹 ", ["textbox2"] = "咳|嗽" });
             Assert.Equal("medical_record.aspx", browser.page_name);
-            Assert.Equal(colors[0].Split('|')[0] + "|紅疹", read("colors.txt")[0]);
-            Assert.Equal(colors.Skip(1), read("colors.txt").Skip(1));
+            Assert.Equal(new[] { colors[0].Split('|')[0] + "|紅疹", colors[1].Split('|')[0] + "|咳｜嗽" }, read("colors.txt").Take(2));
+            Assert.Equal(colors.Skip(2), read("colors.txt").Skip(2));
             string note = browser.page.QuerySelector("#gridview_records tr:nth-child(2) td:nth-child(3)").InnerHtml;
             Assert.Equal($"<font color=\"#{colors[0].Split('|')[0]}\">紅疹</font> &lt;b&gt;", note);
         }
@@ -91,9 +94,9 @@ namespace BriveVan.Tests
             browser.click_postback(browser.page.QuerySelectorAll("#calendar_date a").First(day => day.TextContent == "6"));
             Assert.Equal("2025/01/06", browser.value("textbox_date"));
             Assert.Null(browser.page.GetElementById("calendar_date"));
-            browser.post("button_submit", fields: new() { ["textbox_note"] = "回診" });
-            Assert.Equal("2025/01/06|c1|回診|", read("records.txt")[2]);
-            Assert.Contains("2025/01/06 王小明 回診", record_rows());
+            browser.post("button_submit", fields: new() { ["textbox_note"] = "回診|複查" });
+            Assert.Equal("2025/01/06|c1|回診｜複查|", read("records.txt")[2]);
+            Assert.Contains("2025/01/06 王小明 回診｜複查", record_rows());
 
             browser.post("button_create").post("button_date").post(target: "dropdownlist_month", fields: new() { ["dropdownlist_month"] = "01" });
             browser.click_postback(browser.page.QuerySelectorAll("#calendar_date a").First(day => day.TextContent == "5"));
