@@ -28,7 +28,7 @@ namespace BriveVan
             textbox_id.Text = Session["id"].ToString();
 
             //進資料表格
-            datatable_customers = get_custmers_datatable_from_txtfile(AppDomain.CurrentDomain.BaseDirectory + "customers.txt");
+            datatable_customers = get_customers_datatable_from_txtfile(AppDomain.CurrentDomain.BaseDirectory + "customers.txt");
             fill_customer_info_by_id(!IsPostBack);
 
             //病例記錄
@@ -40,7 +40,7 @@ namespace BriveVan
             checkboxlist_group_members_SelectedIndexChanged(null, null);
         }
 
-        private DataTable get_custmers_datatable_from_txtfile(string path)
+        private DataTable get_customers_datatable_from_txtfile(string path)
         {
             DataTable dt = new DataTable();
             using (StreamReader sr = new StreamReader(@path))
