@@ -140,7 +140,7 @@ namespace BriveVan
             bool exist = false;
             foreach (DataRow record_row in datatable_records.Rows)
             {
-                if((record_row["Date"].ToString() == textbox_date.Text.ToString())
+                if((record_row["Date"].ToString() == textbox_date.Text)
                     && (record_row["ID"].ToString() == customer_id))
                 {
                     if ((textbox_note.Text.Trim() != "") || (textbox_charge.Text.Trim() != ""))
@@ -185,7 +185,7 @@ namespace BriveVan
             textbox_charge.Text = "";
             foreach (DataRow record_row in datatable_records.Rows)
             {
-                if ((record_row["Date"].ToString() == textbox_date.Text.ToString()) && (record_row["ID"].ToString() == customer_id))
+                if ((record_row["Date"].ToString() == textbox_date.Text) && (record_row["ID"].ToString() == customer_id))
                 {
                     textbox_note.Text = record_row["Note"].ToString();
                     textbox_charge.Text = record_row["Charge"].ToString();

@@ -55,7 +55,7 @@ namespace BriveVan
 
                 while (!sr.EndOfStream)
                 {
-                    string[] line_in_string = sr.ReadLine().Split(new char[] { '|' });
+                    string[] line_in_string = sr.ReadLine().Split('|');
 
                     DataRow datarow = datatable.NewRow();
                     for (int i = 0; i < line_in_string.Length; i++) { datarow[i] = line_in_string[i]; }
