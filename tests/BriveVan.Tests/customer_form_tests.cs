@@ -11,7 +11,7 @@ namespace BriveVan.Tests
         };
 
         [Fact]
-        public void j5_create_shows_last_id_plus_one_appends_line_and_cancel_writes_nothing()
+        public void create_shows_last_id_plus_one_appends_line_and_cancel_writes_nothing()
         {
             write("customers.txt", "c1|王小明|男|0912345678|工程師|甲組", "c9|李美華|女|0922333444|教師|乙組", "c5|陳大同|男|0933555666|醫師|甲組");
             browser.open("Default.aspx").post("button_create");
@@ -37,7 +37,7 @@ namespace BriveVan.Tests
         }
 
         [Fact]
-        public void j6_update_asks_to_confirm_cancel_unlocks_and_second_submit_writes()
+        public void update_asks_to_confirm_cancel_unlocks_and_second_submit_writes()
         {
             browser.open("Default.aspx").post("gridview_customers$ctl03$button_update");
             Assert.Equal("update_customer.aspx", browser.page_name);

@@ -8,7 +8,7 @@ namespace BriveVan.Tests
         string[] listed_names() => browser.table("gridview_customers").Select(row => row[2]).ToArray();
 
         [Fact]
-        public void j1_root_lists_every_customer_and_each_group_once_sorted()
+        public void root_lists_every_customer_and_each_group_once_sorted()
         {
             browser.open("");
             Assert.Equal(new[] { "王小明", "李美華", "陳大同" }, listed_names());
@@ -18,7 +18,7 @@ namespace BriveVan.Tests
         }
 
         [Fact]
-        public void j2_search_matches_part_of_name_or_phone_and_empty_lists_all()
+        public void search_matches_part_of_name_or_phone_and_empty_lists_all()
         {
             browser.open("Default.aspx");
             browser.post("button_search", fields: new() { ["textbox_search"] = "小明" });
@@ -30,7 +30,7 @@ namespace BriveVan.Tests
         }
 
         [Fact]
-        public void j3_group_filter_lists_only_its_members_and_unspecified_lists_all()
+        public void group_filter_lists_only_its_members_and_unspecified_lists_all()
         {
             browser.open("Default.aspx");
             browser.post(target: "dropdownlist_groups", fields: new() { ["dropdownlist_groups"] = "甲組" });

@@ -20,7 +20,7 @@ namespace BriveVan.Tests
         string[] record_rows() => browser.table("gridview_records").Select(row => string.Join(" ", row).Trim()).ToArray();
 
         [Fact]
-        public void j4_row_click_opens_customer_with_group_members_and_records_newest_first()
+        public void row_click_opens_customer_with_group_members_and_records_newest_first()
         {
             open_record_of_row(0);
             Assert.Equal(new[] { "c1", "王小明", "甲組" }, new[] { browser.value("textbox_id"), browser.value("textbox_name"), browser.value("textbox_group") });
@@ -33,7 +33,7 @@ namespace BriveVan.Tests
         }
 
         [Fact]
-        public void j7_checking_a_member_adds_its_records_and_unchecking_removes_them()
+        public void checking_a_member_adds_its_records_and_unchecking_removes_them()
         {
             open_record_of_row(0);
             // 開啟後才加入的同組成員不在勾選清單中，其病歷不列出
@@ -48,7 +48,7 @@ namespace BriveVan.Tests
         }
 
         [Fact]
-        public void j8_colour_words_are_saved_and_wrapped_in_their_colour_and_cancel_saves_nothing()
+        public void colour_words_are_saved_and_wrapped_in_their_colour_and_cancel_saves_nothing()
         {
             write("records.txt", "2026/01/05|c1|紅疹 <b>|300");
             string[] colors = read("colors.txt");
@@ -69,7 +69,7 @@ namespace BriveVan.Tests
         }
 
         [Fact]
-        public void j9_record_of_a_day_fills_today_updates_adds_and_picks_days_from_the_calendar()
+        public void record_of_a_day_fills_today_updates_adds_and_picks_days_from_the_calendar()
         {
             write("records.txt", "2026/01/05|c1|頭痛|300", $"{today}|c1|頭暈|100");
             open_record_of_row(0);
