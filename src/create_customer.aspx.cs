@@ -65,16 +65,7 @@ namespace BriveVan
                 {
                     if (!Convert.IsDBNull(dr[i]))
                     {
-                        string value = dr[i].ToString();
-                        if (value.Contains("|"))
-                        {
-                            value = value.Replace("|", "｜");
-                            objWriter.Write(value);
-                        }
-                        else
-                        {
-                            objWriter.Write(dr[i].ToString());
-                        }
+                        objWriter.Write(dr[i].ToString().Replace("|", "｜"));
                     }
                     if (i < datatable_customers.Columns.Count - 1)
                     {

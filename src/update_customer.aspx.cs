@@ -77,14 +77,7 @@ namespace BriveVan
                 {
                     if (!Convert.IsDBNull(datarow[i]))
                     {
-                        string datastring = datarow[i].ToString();
-
-                        if (datastring.Contains("|"))
-                        {
-                            datastring = datastring.Replace("|", "｜");
-                            sw.Write(datastring);
-                        }
-                        else { sw.Write(datarow[i].ToString()); }
+                        sw.Write(datarow[i].ToString().Replace("|", "｜"));
                     }
 
                     if (i < datatable_customers.Columns.Count - 1) { sw.Write("|"); }
